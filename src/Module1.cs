@@ -104,7 +104,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseDfObject(df* self)
     {
-        ReleaseDfData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     [SecuritySafeCritical]
@@ -163,42 +163,42 @@ internal unsafe partial class Module1
 
     internal static void ReleaseFk(Handle* self)
     {
-        ReleaseHandleData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFl(fl* self)
     {
-        ReleaseFlData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFm(Cursor* self)
     {
-        ReleaseCursorData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFn(Anchor* self)
     {
-        ReleaseAnchorData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFo(Ticket* self)
     {
-        ReleaseTicketData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFp(Stamp* self)
     {
-        ReleaseStampData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFq(Ref* self)
     {
-        ReleaseRefData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseFr(Marker* self)
     {
-        ReleaseMarkerData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseIt(it* self)
@@ -507,22 +507,22 @@ internal unsafe partial class Module1
 
     internal static void ReleasePo(po* self)
     {
-        ReleasePoData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseQm(qm* self)
     {
-        ReleaseQmData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseQr(qr* self)
     {
-        ReleaseQrData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseRf(rf* self)
     {
-        ReleaseRfData(*(long*)self - 16L);
+        ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
     internal static void ReleaseRi(ri* self)
@@ -665,7 +665,7 @@ internal unsafe partial class Module1
 
     internal static void WriteLabel(OdGiWorldGeometryDumper* self, int indent, OdString* label, OdGeMatrix3d* xfm)
     {
-        ReleaseStringValue(label);
+        DestroyString(label);
     }
 
     internal static void WriteBody(OdGiWorldGeometryDumper* self, OdString* body, void** pCacheData) { }

@@ -91,23 +91,23 @@ internal partial class Module1
 
 	internal unsafe static void SetColorRgb(uint* pRGBM, byte red, byte green, byte blue)
 	{
-		Module1.hsr(pRGBM, OdCmEntityColor.ColorMethod.kByColor);
+		Module1.SetColorMethod(pRGBM, OdCmEntityColor.ColorMethod.kByColor);
 		*(int*)pRGBM = (((int)red << 8 | (int)green) << 8 | (*(int*)pRGBM & -16776961)) & -256 | (int)blue;
 	}
 
 	internal unsafe static void ReleaseRxSystemServices(RxSystemServicesImpl* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseImageResource(TD_DWF_EXPORT.ImageResource* e)
 	{
-		Module1.hgl((OdString*)e);
+		Module1.DestroyString((OdString*)e);
 	}
 
 	internal unsafe static void ReleaseValidatorPE(OdDbPlotSettingsValidatorPE* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal static void InitDefaultDatabase()
@@ -125,7 +125,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseDbHostServices(OdDbBaseHostAppServices* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal static void OutputDebugvdFigure(VectorDraw.Professional.vdPrimaries.vdFigure figure)
@@ -158,7 +158,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseDaiHostServices(OdDAIHostAppServicesBase* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseStdBuffer(SpanUnit* e)
@@ -213,12 +213,12 @@ internal partial class Module1
 
 	internal unsafe static void ForwardTcBuffer(std.tc* e)
 	{
-		Module1.fon((std.tt*)e, (std.tu*)e);
+		Module1.TidyStdList((std.tt*)e, (std.tu*)e);
 	}
 
 	internal unsafe static void ForwardTdBuffer(std.td* e)
 	{
-		Module1.foo((std.tv*)e, (std.tw*)e);
+		Module1.TidyStdList((std.tv*)e, (std.tw*)e);
 	}
 
 	internal unsafe static void DisposeContainerProxy(ScanState* e)
@@ -422,12 +422,12 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseSmBuffer(Token* e)
 	{
-		Module1.fpz(*(long*)e - 16L);
+		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
 	internal unsafe static OpaqueRecord26* AssignCi(OpaqueRecord26* e, OpaqueRecord26* pObject)
 	{
-		Module1.fqf(e, *(long*)pObject);
+		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
 	}
 
@@ -449,10 +449,10 @@ internal partial class Module1
 	{
 		if (_Count > 1152921504606846975UL)
 		{
-			Module1.dmr();
+			Module1.ThrowLengthError();
 		}
 		ulong num = _Count * 16UL;
-		return (std._Container_proxy*)(num == 0UL ? null : (num >= 4096UL ? Module1.dws(num) : Module1.@new(num)));
+		return (std._Container_proxy*)(num == 0UL ? null : (num >= 4096UL ? Module1.AllocateBig(num) : Module1.OperatorNew(num)));
 	}
 
 	internal unsafe static void delete(void *A_0, void *A_1, h.__clr_placement_new_t A_2)
@@ -476,27 +476,27 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseFlatMemStream(OdFlatMemStream* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseUm(um* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseUn(un* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseStreamBuf(OdStreamBuf* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static double getEllipseSpecialAngle(SaveDrawingContext* context, double sa, double majorlen, double minorlen)
 	{
-		VectorDraw.Geometry.GlobalsInterRop globalsInterRop = Module1.fuh((IvdrawDocument_CreateObject*)context);
+		VectorDraw.Geometry.GlobalsInterRop globalsInterRop = Module1.GetGlobalsFromHandle((GlobalsHandle*)context);
 		sa = Module1.FixAngle(sa, 1E-06);
 		var gePoint3d = globalsInterRop.getEllipsePointOnAngle(sa, majorlen, minorlen);
 		double num = 0.0;
@@ -566,7 +566,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseUo(uo* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ForwardUtBuffer(UpdatePlan* e)
@@ -581,7 +581,7 @@ internal partial class Module1
 
 	internal unsafe static void ForwardVaBuffer(std.ut* e)
 	{
-		Module1.fwq((std.va*)e, (std.vb*)e);
+		Module1.TidyStdList((std.va*)e, (std.vb*)e);
 	}
 
 	[SecuritySafeCritical]
@@ -618,30 +618,30 @@ internal partial class Module1
 
 	internal unsafe static void FreeUvBuffer(uv* e)
 	{
-		Module1.fwu(*(long*)e - 16L);
+		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
 	internal unsafe static OpaqueRecord98* AssignHb(OpaqueRecord98* e, OpaqueRecord98* pObject)
 	{
-		Module1.fxr(e, *(long*)pObject);
+		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
 	}
 
 	internal unsafe static ia* AssignIa(ia* e, ia* pObject)
 	{
-		Module1.fya(e, *(long*)pObject);
+		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
 	}
 
 	internal unsafe static OpaqueRecord52* AssignIg(OpaqueRecord52* e, OpaqueRecord52* pObject)
 	{
-		Module1.fyi(e, *(long*)pObject);
+		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
 	}
 
 	internal unsafe static OpaqueRecord23* AssignCo(OpaqueRecord23* e, OpaqueRecord23* pObject)
 	{
-		Module1.fyl(e, *(long*)pObject);
+		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
 	}
 
@@ -653,17 +653,17 @@ internal partial class Module1
 
 	internal unsafe static void ResetStdVi(std.vi* e)
 	{
-		Module1.fzw((std.vj*)e);
+		Module1.TidyStdRt((std.vj*)e);
 	}
 
 	internal unsafe static void InitStdUt(std.ut* e)
 	{
-		*(long*)e = Module1.fzv((std.vb*)e);
+		*(long*)e = (long)Module1.BuyStdHeadNode((std.vb*)e);
 	}
 
 	internal unsafe static void ResetStdVk(std.vk* e)
 	{
-		Module1.fzw((std.vj*)e);
+		Module1.TidyStdRt((std.vj*)e);
 	}
 
 	internal unsafe static ulong GetStdUtMaxSize(std.ut* e)
@@ -675,10 +675,10 @@ internal partial class Module1
 	{
 		if (_Count > 461168601842738790UL)
 		{
-			Module1.dmr();
+			Module1.ThrowLengthError();
 		}
 		ulong num = _Count * 40UL;
-		return (std.uz*)(num == 0UL ? null : (num >= 4096UL ? Module1.dws(num) : Module1.@new(num)));
+		return (std.uz*)(num == 0UL ? null : (num >= 4096UL ? Module1.AllocateBig(num) : Module1.OperatorNew(num)));
 	}
 
 	internal unsafe static VectorDraw.Professional.vdObjects.vdColor CreateColor(ICreateObject* context, OdCmColor* color)
@@ -686,6 +686,32 @@ internal partial class Module1
 		VectorDraw.Professional.vdObjects.vdColor vdColor = new VectorDraw.Professional.vdObjects.vdColor();
 		Module1.SetColorProperties(vdColor, color);
 		return vdColor;
+	}
+
+	internal unsafe static void SetColorProperties(VectorDraw.Professional.vdObjects.vdColor vdColor, OdCmColor* color)
+	{
+		uint num = *(uint*)color;
+		OdCmEntityColor.ColorMethod colorMethod = (OdCmEntityColor.ColorMethod)(num >> 24);
+		if (colorMethod == OdCmEntityColor.ColorMethod.kByLayer)
+		{
+			vdColor.ByLayer = true;
+		}
+		else if (colorMethod == OdCmEntityColor.ColorMethod.kByBlock)
+		{
+			vdColor.ByBlock = true;
+		}
+		else if (colorMethod == OdCmEntityColor.ColorMethod.kForeground)
+		{
+			vdColor.IsForGround = true;
+		}
+		else if (colorMethod == OdCmEntityColor.ColorMethod.kByColor)
+		{
+			vdColor.TrueColor = (int)(num & 16777215U);
+		}
+		else if (colorMethod == OdCmEntityColor.ColorMethod.kByACI)
+		{
+			vdColor.ColorIndex = (short)((byte)num);
+		}
 	}
 
 	internal unsafe static VectorDraw.Geometry.gPoint CreatePoint(ICreateObject* context, double x, double y, double z)
@@ -829,27 +855,27 @@ internal partial class Module1
 
 	internal unsafe static void FreeVvBuffer(vv* e)
 	{
-		Module1.gez(*(long*)e - 16L);
+		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
 	internal unsafe static void FreeVuBuffer(vu* e)
 	{
-		Module1.gey(*(long*)e - 16L);
+		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
 	internal unsafe static void FreeWaBuffer(wa* e)
 	{
-		Module1.gef(*(long*)e - 16L);
+		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
 	internal unsafe static gt* AllocGtArray(std.jb* e, ulong _Count)
 	{
 		if (_Count > 2305843009213693951UL)
 		{
-			Module1.dmr();
+			Module1.ThrowLengthError();
 		}
 		ulong num = _Count * 8UL;
-		return (gt*)(num == 0UL ? null : (num >= 4096UL ? Module1.dws(num) : Module1.@new(num)));
+		return (gt*)(num == 0UL ? null : (num >= 4096UL ? Module1.AllocateBig(num) : Module1.OperatorNew(num)));
 	}
 
 	internal unsafe static gt** MoveGtRange(gt** _First, gt** _Last, gt** _Dest)
@@ -871,10 +897,10 @@ internal partial class Module1
 	{
 		if (_Count > 2305843009213693951UL)
 		{
-			Module1.dmr();
+			Module1.ThrowLengthError();
 		}
 		ulong num = _Count * 8UL;
-		return (gt**)(num == 0UL ? null : (num >= 4096UL ? Module1.dws(num) : Module1.@new(num)));
+		return (gt**)(num == 0UL ? null : (num >= 4096UL ? Module1.AllocateBig(num) : Module1.OperatorNew(num)));
 	}
 
 	internal unsafe static void AddFigureToCollection(DbDumperContext* context, VectorDraw.Professional.vdPrimaries.vdFigure fig, VectorDraw.Professional.vdCollections.vdEntities collection)
@@ -917,7 +943,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleasePlotValidator(OdDbPlotSettingsValidator* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static it* AssignIt(it* e, it* otherArray)
@@ -945,7 +971,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseBu(OpaqueRecord01* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void FixTextSize(double HeightMultiplier, double LengthMultiplier, double Ascent, double TextBoxHeight, double* height, double* withFactor)
@@ -979,66 +1005,66 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseRxObjectDumper(OdRxObject_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgDatabaseDumper(OdDgDatabase_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgModelDumper(OdDgModel_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgLine2dDumper(OdDgLine2d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgLine3dDumper(OdDgLine3d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgLineString2dDumper(OdDgLineString2d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgLineString3dDumper(OdDgLineString3d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgText2dDumper(OdDgText2d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgText3dDumper(OdDgText3d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgTextNode2dDumper(OdDgTextNode2d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgTextNode3dDumper(OdDgTextNode3d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgShape2dDumper(OdDgShape2d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 
 	internal unsafe static void ReleaseDgShape3dDumper(OdDgShape3d_Dumper* e)
 	{
-		Module1.hpu((OdRxObject*)e);
+		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
 }
