@@ -76,13 +76,13 @@ internal unsafe partial class Module1
         releaseOld(oldBuffer);
     }
 
-    internal static OdRxObjectPtr* koi(ri* array) => *(OdRxObjectPtr**)array;
+    internal static OdRxObjectPtr* koi(ri* array) => fqh(array);
     internal static OdRxObjectPtr* fqh(ri* array) => *(OdRxObjectPtr**)array;
     internal static OdRxObjectPtr* fqi(ri* array) => fqh(array) + *(int*)((long)fqh(array) - 4L);
     internal static void fqp(ri* target, OdRxObjectPtr* array, OdRxObjectPtr* end, OdRxObjectPtr* start)
         => AssignArray(target, (long)array - 16L, (long*)start, (long*)end, Reference, ReleaseRiData);
 
-    internal static OdString* kon(it* array) => *(OdString**)array;
+    internal static OdString* kon(it* array) => gkr(array);
     internal static OdString* gkr(it* array) => *(OdString**)array;
     internal static OdString* gks(it* array) => gkr(array) + *(int*)((long)gkr(array) - 4L);
     internal static void gkw(it* target, OdString* array, OdString* end, OdString* start)
