@@ -43,7 +43,6 @@ public unsafe class Module1Tests
 
     private static ICreateObject* Context() => (ICreateObject*)Slot();
 
-    // 1
     [Theory]
     [InlineData(-1, -1)] [InlineData(-2, -2)] [InlineData(-3, 0)] [InlineData(211, 15)] [InlineData(200, 14)]
     [InlineData(158, 12)] [InlineData(140, 10)] [InlineData(120, 9)] [InlineData(106, 8)] [InlineData(100, 7)]
@@ -54,7 +53,6 @@ public unsafe class Module1Tests
         Assert.Equal(dgnWeight, Module1.AsDgnLineWeight(lineWeight));
     }
 
-    // 2
     [Fact]
     public void DrawingColoursBecomeOdgColorIndexes()
     {
@@ -73,7 +71,6 @@ public unsafe class Module1Tests
         Assert.Equal(10, Index(c => c.ColorIndex = 10));
     }
 
-    // 3
     [Fact]
     public void DgnColoursBecomeDrawingColours()
     {
@@ -92,7 +89,6 @@ public unsafe class Module1Tests
         Assert.Equal("Document object is null.", Assert.Throws<Exception>(() => Module1.Dgn_CreateColor((OdDgDatabase*)database, null, 3u, false)).Message);
     }
 
-    // 4
     [Theory]
     [InlineData(0xC0000000u, "ByLayer")]
     [InlineData(0xC1000000u, "ByBlock")]
@@ -107,7 +103,6 @@ public unsafe class Module1Tests
         Assert.Equal(expected, actual);
     }
 
-    // 5
     [Fact]
     public void EntityColoursArePacked()
     {
@@ -121,7 +116,6 @@ public unsafe class Module1Tests
         Assert.Equal(255, Module1.GetTransparencyAlpha((OdCmTransparency*)&notByAlpha));
     }
 
-    // 6
     [Fact]
     public void AnglesArePlottedMeasuredAndCompared()
     {
@@ -154,7 +148,6 @@ public unsafe class Module1Tests
         Assert.Equal(expected, Module1.FixAngle(angle, 1E-06), 12);
     }
 
-    // 7
     [Theory]
     [InlineData(45.0, 1.1071487177940904)]
     [InlineData(90.0, 1.5707963267948)]
@@ -171,7 +164,6 @@ public unsafe class Module1Tests
         Module1.FreeGlobalsHandle((GlobalsHandle*)context);
     }
 
-    // 8
     [Theory]
     [InlineData(0.0, 3.0, 2.0, 1.5)]
     [InlineData(4.0, 2.0, 4.0, 0.5)]
@@ -184,7 +176,6 @@ public unsafe class Module1Tests
         Assert.Equal(expectedWidthFactor, widthFactor);
     }
 
-    // 9
     [Fact]
     public void TheDrawingIsBuilt()
     {
@@ -206,7 +197,6 @@ public unsafe class Module1Tests
         Assert.True(Module1.IsvdCurveHatchFillImage(curve));
     }
 
-    // 10
     private static void RoundTrip(object target, Action<long> alloc, Action<long, object> set, Func<long, object> get, Action<long> free)
     {
         long slot = Slot();
@@ -256,7 +246,6 @@ public unsafe class Module1Tests
         Assert.Same(document, Module1.GetDocumentFromHandle(copy));
     }
 
-    // 11
     [Theory]
     [InlineData("Layer0", "LAYER0", 0)]
     [InlineData("abc", "abd", -1)]
@@ -275,7 +264,6 @@ public unsafe class Module1Tests
         Assert.Equal(0L, *(long*)str);
     }
 
-    // 12
     [Fact]
     public void NativeMemoryIsAllocated()
     {
@@ -340,7 +328,6 @@ public unsafe class Module1Tests
         Assert.Equal(new long[] { 1, 2, 1, 2, 3 }, new[] { (long)range[0], (long)range[1], (long)range[2], (long)range[3], (long)range[4] });
     }
 
-    // 13
     [Fact]
     public void ReleasingTakesOneReference()
     {
@@ -387,7 +374,6 @@ public unsafe class Module1Tests
         Assert.Equal("two", Module1.ToManage((OdString*)target + 1));
     }
 
-    // 14
     [Fact]
     public void GeometryDumperDefaults()
     {
@@ -407,7 +393,6 @@ public unsafe class Module1Tests
         Assert.Equal(0L, *(long*)label);
     }
 
-    // 15
     [Fact]
     public void ClassesAreDistinctAndProtocolsAnswerTheirOwnClass()
     {
@@ -427,7 +412,6 @@ public unsafe class Module1Tests
         Assert.True(Module1.GetRxObjectProtocol((OdRxObject_Dumper*)obj, Module1.GetEntityDumperClass()) == null);
     }
 
-    // 16
     [Fact]
     public void NullComPointersRaiseEPointer()
     {
@@ -465,7 +449,6 @@ public unsafe class Module1Tests
         Assert.Equal(OdResult.eOk, Module1.DxfInOle2Frame(null, null));
     }
 
-    // 17
     [Fact]
     public void HostServicesAndPlotSettings()
     {
