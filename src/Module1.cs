@@ -161,7 +161,7 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static void ReleaseFk(Handle* self)
+    internal static void ReleaseFk(fk* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
@@ -171,32 +171,32 @@ internal unsafe partial class Module1
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
-    internal static void ReleaseFm(Cursor* self)
+    internal static void ReleaseFm(fm* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
-    internal static void ReleaseFn(Anchor* self)
+    internal static void ReleaseFn(fn* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
-    internal static void ReleaseFo(Ticket* self)
+    internal static void ReleaseFo(fo* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
-    internal static void ReleaseFp(Stamp* self)
+    internal static void ReleaseFp(fp* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
-    internal static void ReleaseFq(Ref* self)
+    internal static void ReleaseFq(fq* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
 
-    internal static void ReleaseFr(Marker* self)
+    internal static void ReleaseFr(fr* self)
     {
         ReleaseArrayBuffer(*(long*)self - 16L);
     }
@@ -246,7 +246,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseMq(mq* self) { ReleaseRxObject((OdRxObject*)self); }
 
-    internal static void ReleaseStdMt(std.MatchToken* self)
+    internal static void ReleaseStdMt(std.mt* self)
     {
         ResetStdPe((std.pe*)self);
     }

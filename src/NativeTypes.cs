@@ -3,24 +3,17 @@
 // but for the few whose size or members the helpers use.
 using System.Runtime.InteropServices;
 
-internal struct Anchor { }
-internal struct Cursor { }
 internal struct DbDumperContext { }
 internal struct Dgn_OdGiSubEntityTraitsDumper { }
 internal struct DocumentHandle { }
 internal struct ExProtocolExtension { }
 internal struct GlobalsHandle { }
-internal struct Handle { }
 internal struct ICreateObject { }
 internal struct IDataObject { }
 internal struct IViewObject2 { }
 internal struct MTextHandle { }
-internal struct Marker { }
 internal struct MyDbHostAppServices { }
 internal struct MyDgHostAppServices { }
-internal struct NativeBlock16 { }
-internal struct NativeBlock264 { }
-internal struct NativeBlock552 { }
 internal struct OdBinaryData { }
 internal struct OdCmColor { }
 internal struct OdCmTransparency { }
@@ -129,38 +122,39 @@ internal struct OdRxObject { }
 internal struct OdRxObject_Dumper { }
 internal struct OdStreamBuf { }
 internal struct OdTtfDescriptor { }
-internal struct OpaqueRecord01 { }
-internal struct OpaqueRecord23 { }
-internal struct OpaqueRecord26 { }
-internal struct OpaqueRecord52 { }
-internal struct OpaqueRecord98 { }
 internal struct Pin { }
-internal struct Ref { }
 internal struct RxSystemServicesImpl { }
 internal struct SaveDrawingContext { }
-internal struct ScanState { }
 internal struct SelectionHandle { }
 internal struct SpanUnit { }
-internal struct Stamp { }
-internal struct Ticket { }
-internal struct Token { }
 internal struct UpdatePlan { }
 internal struct VdDbOle2Frame { }
-internal struct WidgetGroup { }
 internal struct _bstr_t { }
 internal struct _variant_t { }
+internal struct bu { }
 internal struct ce { }
 internal struct ch { }
+internal struct ci { }
 internal struct cl { }
 internal struct cn { }
+internal struct co { }
 internal struct cr { }
 internal struct cu { }
 internal struct cw { }
 internal struct cy { }
 internal struct df { }
+internal struct fk { }
 internal struct fl { }
+internal struct fm { }
+internal struct fn { }
+internal struct fo { }
+internal struct fp { }
+internal struct fq { }
+internal struct fr { }
 internal struct gt { }
+internal struct hb { }
 internal struct ia { }
+internal struct ig { }
 internal struct it { }
 internal struct mb { }
 internal struct mo { }
@@ -223,6 +217,10 @@ internal struct qr { }
 internal struct rf { }
 internal struct ri { }
 internal struct rk { }
+internal struct sm { }
+internal struct ss { }
+internal struct st { }
+internal struct sw { }
 internal struct sx { }
 internal struct sy { }
 internal struct tagVARIANT { }
@@ -233,6 +231,7 @@ internal struct uv { }
 internal struct vu { }
 internal struct vv { }
 internal struct wa { }
+internal struct wg { }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct OdString { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct OdRxObjectPtr { }
@@ -268,11 +267,12 @@ namespace TD_DWF_EXPORT
 
 namespace std
 {
-    internal struct MatchToken { }
     internal struct _Container_proxy { }
+    internal struct cs { }
     internal struct ja { }
     internal struct jb { }
     internal struct jf { }
+    internal struct mt { }
     internal struct pe { }
     internal struct rl { }
     internal struct rm { }

@@ -146,7 +146,7 @@ internal unsafe partial class Module1
     internal static void fkf(MyDgHostAppServices* self) { }
     internal static void fhq(OdPlotSettingsValidatorPEImpl2* self) { }
     internal static void dzg(OdGiSubEntityTraitsDumper* self) { }
-    internal static void gip(WidgetGroup* self) { }
+    internal static void gip(wg* self) { }
 
     // A std::list is a pointer to its head node; a node is next pointer, previous pointer, value.
     internal static std.rl* BuyStdHeadNode(void* alloc)
@@ -186,7 +186,7 @@ internal unsafe partial class Module1
     }
 
     // A container proxy is its container, then its first iterator; an iterator is its proxy, then the next iterator.
-    internal static void fpa(ScanState* state)
+    internal static void fpa(std.cs* state)
     {
         long* proxy = *(long**)state;
         for (long* iterator = (long*)proxy[1]; iterator != null; iterator = (long*)iterator[1])

@@ -314,7 +314,7 @@ public unsafe class Module1Tests
         iterator1[0] = iterator2[0] = (long)proxy;
         iterator1[1] = (long)iterator2;
         iterator2[1] = 0L;
-        ScanState* state = (ScanState*)Slot((long)proxy);
+        std.cs* state = (std.cs*)Slot((long)proxy);
         Module1.DisposeContainerProxy(state);
         Assert.Equal((0L, 0L, 0L), (*(long*)state, iterator1[0], iterator2[0]));
     }
@@ -334,7 +334,7 @@ public unsafe class Module1Tests
         long obj = RxObject(3), array = OdArray(3, 1L, 2L);
         Module1.ReleaseCe((ce*)obj);
         Module1.ReleaseRxSystemServices((RxSystemServicesImpl*)obj);
-        Module1.ReleaseFk((Handle*)&array);
+        Module1.ReleaseFk((fk*)&array);
         Module1.ReleaseBinaryData((OdBinaryData*)&array);
         Assert.Equal((1, 1), (*(int*)obj, *(int*)(array - 16L)));
     }

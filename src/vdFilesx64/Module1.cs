@@ -136,12 +136,12 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void ForwardDbHostServices(NativeBlock552* e)
+	internal unsafe static void ForwardDbHostServices(ss* e)
 	{
 		Module1.fjh((MyDbHostAppServices*)e);
 	}
 
-	internal unsafe static void ForwardDgHostServices(NativeBlock264* e)
+	internal unsafe static void ForwardDgHostServices(st* e)
 	{
 		Module1.fkf((MyDgHostAppServices*)e);
 	}
@@ -179,19 +179,19 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void ResetStA(NativeBlock264* e)
+	internal unsafe static void ResetStA(st* e)
 	{
 	}
 
-	internal unsafe static void ResetStB(NativeBlock264* e)
+	internal unsafe static void ResetStB(st* e)
 	{
 	}
 
-	internal unsafe static void ResetSsA(NativeBlock552* e)
+	internal unsafe static void ResetSsA(ss* e)
 	{
 	}
 
-	internal unsafe static void ResetSsB(NativeBlock552* e)
+	internal unsafe static void ResetSsB(ss* e)
 	{
 	}
 
@@ -203,11 +203,11 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void ResetSwA(NativeBlock16* e)
+	internal unsafe static void ResetSwA(sw* e)
 	{
 	}
 
-	internal unsafe static void ResetSwB(NativeBlock16* e)
+	internal unsafe static void ResetSwB(sw* e)
 	{
 	}
 
@@ -221,7 +221,7 @@ internal partial class Module1
 		Module1.TidyStdList((std.tv*)e, (std.tw*)e);
 	}
 
-	internal unsafe static void DisposeContainerProxy(ScanState* e)
+	internal unsafe static void DisposeContainerProxy(std.cs* e)
 	{
 		Module1.fpa(e);
 		std._Container_proxy* proxy = (std._Container_proxy*)(*(long*)e);
@@ -420,12 +420,12 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static void ReleaseSmBuffer(Token* e)
+	internal unsafe static void ReleaseSmBuffer(sm* e)
 	{
 		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
-	internal unsafe static OpaqueRecord26* AssignCi(OpaqueRecord26* e, OpaqueRecord26* pObject)
+	internal unsafe static ci* AssignCi(ci* e, ci* pObject)
 	{
 		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
@@ -621,7 +621,7 @@ internal partial class Module1
 		Module1.ReleaseArrayBuffer(*(long*)e - 16L);
 	}
 
-	internal unsafe static OpaqueRecord98* AssignHb(OpaqueRecord98* e, OpaqueRecord98* pObject)
+	internal unsafe static hb* AssignHb(hb* e, hb* pObject)
 	{
 		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
@@ -633,13 +633,13 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static OpaqueRecord52* AssignIg(OpaqueRecord52* e, OpaqueRecord52* pObject)
+	internal unsafe static ig* AssignIg(ig* e, ig* pObject)
 	{
 		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
 	}
 
-	internal unsafe static OpaqueRecord23* AssignCo(OpaqueRecord23* e, OpaqueRecord23* pObject)
+	internal unsafe static co* AssignCo(co* e, co* pObject)
 	{
 		Module1.AssignChHandle(e, *(long*)pObject);
 		return e;
@@ -883,7 +883,7 @@ internal partial class Module1
 		return Module1.MoveGtRangeAlt(_First, _Last, _Dest);
 	}
 
-	internal unsafe static ulong GetStdCsMaxSize(ScanState* e)
+	internal unsafe static ulong GetStdCsMaxSize(std.cs* e)
 	{
 		return 2305843009213693951UL;
 	}
@@ -916,7 +916,7 @@ internal partial class Module1
 		return new string((char*)Module1.dng(str));
 	}
 
-	internal unsafe static void ForwardWgBuffer(WidgetGroup* e)
+	internal unsafe static void ForwardWgBuffer(wg* e)
 	{
 		Module1.gip(e);
 	}
@@ -969,7 +969,7 @@ internal partial class Module1
 		VariantClear((tagVARIANT*)e);
 	}
 
-	internal unsafe static void ReleaseBu(OpaqueRecord01* e)
+	internal unsafe static void ReleaseBu(bu* e)
 	{
 		Module1.ReleaseRxObject((OdRxObject*)e);
 	}
