@@ -76,19 +76,19 @@ internal unsafe partial class Module1
         releaseOld(oldBuffer);
     }
 
-    internal static OdRxObjectPtr* koi(ri* array) => fqh(array);
-    internal static OdRxObjectPtr* fqh(ri* array) => *(OdRxObjectPtr**)array;
-    internal static OdRxObjectPtr* fqi(ri* array) => fqh(array) + *(int*)((long)fqh(array) - 4L);
-    internal static void fqp(ri* target, OdRxObjectPtr* array, OdRxObjectPtr* end, OdRxObjectPtr* start)
+    internal static OdRxObjectPtr* GetRiBegin(ri* array) => GetRiConstBegin(array);
+    internal static OdRxObjectPtr* GetRiConstBegin(ri* array) => *(OdRxObjectPtr**)array;
+    internal static OdRxObjectPtr* GetRiConstEnd(ri* array) => GetRiConstBegin(array) + *(int*)((long)GetRiConstBegin(array) - 4L);
+    internal static void AssignRiElements(ri* target, OdRxObjectPtr* array, OdRxObjectPtr* end, OdRxObjectPtr* start)
         => AssignArray(target, (long)array - 16L, (long*)start, (long*)end, Reference, ReleaseRiData);
 
-    internal static OdString* kon(it* array) => gkr(array);
-    internal static OdString* gkr(it* array) => *(OdString**)array;
-    internal static OdString* gks(it* array) => gkr(array) + *(int*)((long)gkr(array) - 4L);
-    internal static void gkw(it* target, OdString* array, OdString* end, OdString* start)
+    internal static OdString* GetItBegin(it* array) => GetItConstBegin(array);
+    internal static OdString* GetItConstBegin(it* array) => *(OdString**)array;
+    internal static OdString* GetItConstEnd(it* array) => GetItConstBegin(array) + *(int*)((long)GetItConstBegin(array) - 4L);
+    internal static void AssignItElements(it* target, OdString* array, OdString* end, OdString* start)
         => AssignArray(target, (long)array - 16L, (long*)start, (long*)end, chars => chars == 0L ? 0L : (long)Marshal.StringToHGlobalUni(new string((char*)chars)), ReleaseItData);
 
-    internal static ushort* dng(OdString* str) => *(ushort**)str;
+    internal static ushort* GetStringChars(OdString* str) => *(ushort**)str;
 
     internal static void DestroyString(OdString* str)
     {
@@ -120,33 +120,33 @@ internal unsafe partial class Module1
     private static OdRxClass* NewClassRecord() => (OdRxClass*)Marshal.AllocHGlobal(8);
 
     internal static readonly OdRxClass* EntityDumperDesc = NewClassRecord();
-    internal static readonly OdRxClass* ckb = NewClassRecord();
-    internal static readonly OdRxClass* cnv = NewClassRecord();
-    internal static readonly OdRxClass* cxc = NewClassRecord();
+    internal static readonly OdRxClass* Ole2FrameDesc = NewClassRecord();
+    internal static readonly OdRxClass* PlotValidatorDesc = NewClassRecord();
+    internal static readonly OdRxClass* RxObjectDumperDesc = NewClassRecord();
 
     private static OdRxObject* QueryProtocol(void* self, OdRxClass* protocolClass, OdRxClass* ownClass)
         => protocolClass == ownClass ? (OdRxObject*)Reference((long)self) : null;
 
     internal static OdRxObject* QueryDbEntityProtocol(OdDbEntity_Dumper* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, EntityDumperDesc);
-    internal static OdRxObject* fva(VdDbOle2Frame* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, ckb);
-    internal static OdRxObject* gkg(OdPlotSettingsValidatorImpl2* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, cnv);
-    internal static OdRxObject* gur(OdRxObject_Dumper* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, cxc);
+    internal static OdRxObject* QueryOle2FrameProtocol(VdDbOle2Frame* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, Ole2FrameDesc);
+    internal static OdRxObject* QueryPlotValidatorProtocol(OdPlotSettingsValidatorImpl2* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, PlotValidatorDesc);
+    internal static OdRxObject* QueryRxObjectDumperProtocol(OdRxObject_Dumper* self, OdRxClass* protocolClass) => QueryProtocol(self, protocolClass, RxObjectDumperDesc);
 
     // The DGN database's true-colour table: an int count, then an int 0xRRGGBB for each colour from 256 on.
-    internal static bool ipo(OdDgDatabase* db, uint color) => color - 256u < (uint)*(int*)db;
-    internal static int ipn(OdDgDatabase* db, uint color) => ((int*)db)[1 + color - 256u];
+    internal static bool HasDgnTrueColor(OdDgDatabase* db, uint color) => color - 256u < (uint)*(int*)db;
+    internal static int GetDgnTrueColor(OdDgDatabase* db, uint color) => ((int*)db)[1 + color - 256u];
 
-    internal static OdResult ikd(OdDbOle2Frame* frame, OdDbDwgFiler* filer) => OdResult.eOk;
-    internal static OdResult ikf(OdDbOle2Frame* frame, OdDbDxfFiler* filer) => OdResult.eOk;
+    internal static OdResult DwgInOdDbOle2Frame(OdDbOle2Frame* frame, OdDbDwgFiler* filer) => OdResult.eOk;
+    internal static OdResult DxfInOdDbOle2Frame(OdDbOle2Frame* frame, OdDbDxfFiler* filer) => OdResult.eOk;
 
     // Base destructors: the stand-in's objects own nothing.
-    internal static void icl(OdDbObject* self) { }
-    internal static void ihj(OdGeEntity3d* self) { }
-    internal static void fjh(MyDbHostAppServices* self) { }
-    internal static void fkf(MyDgHostAppServices* self) { }
-    internal static void fhq(OdPlotSettingsValidatorPEImpl2* self) { }
-    internal static void dzg(OdGiSubEntityTraitsDumper* self) { }
-    internal static void gip(wg* self) { }
+    internal static void DestroyDbObject(OdDbObject* self) { }
+    internal static void DestroyGeEntity3d(OdGeEntity3d* self) { }
+    internal static void DestroyDbHostServices(MyDbHostAppServices* self) { }
+    internal static void DestroyDgHostServices(MyDgHostAppServices* self) { }
+    internal static void DestroyPlotValidatorPE(OdPlotSettingsValidatorPEImpl2* self) { }
+    internal static void DestroySubEntityTraitsDumper(OdGiSubEntityTraitsDumper* self) { }
+    internal static void DestroyWgBuffer(wg* self) { }
 
     // A std::list is a pointer to its head node; a node is next pointer, previous pointer, value.
     internal static std.rl* BuyStdHeadNode(void* alloc)
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
         pointers[0] = pointers[1] = pointers[2] = 0L;
     }
 
-    internal static gt** gim(gt** first, gt** last, gt** dest)
+    internal static gt** MoveGtPointers(gt** first, gt** last, gt** dest)
     {
         long bytes = (long)last - (long)first;
         Buffer.MemoryCopy(first, dest, bytes, bytes);
@@ -186,7 +186,7 @@ internal unsafe partial class Module1
     }
 
     // A container proxy is its container, then its first iterator; an iterator is its proxy, then the next iterator.
-    internal static void fpa(std.cs* state)
+    internal static void DetachIterators(std.cs* state)
     {
         long* proxy = *(long**)state;
         for (long* iterator = (long*)proxy[1]; iterator != null; iterator = (long*)iterator[1])
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
         *(ushort*)variant = 0;
     }
 
-    internal static void frp(ulong data)
+    internal static void ReleaseBstrData(ulong data)
     {
         if (Unreference((long)data))
         {

@@ -138,12 +138,12 @@ internal partial class Module1
 
 	internal unsafe static void ForwardDbHostServices(ss* e)
 	{
-		Module1.fjh((MyDbHostAppServices*)e);
+		Module1.DestroyDbHostServices((MyDbHostAppServices*)e);
 	}
 
 	internal unsafe static void ForwardDgHostServices(st* e)
 	{
-		Module1.fkf((MyDgHostAppServices*)e);
+		Module1.DestroyDgHostServices((MyDgHostAppServices*)e);
 	}
 
 	internal unsafe static void SetStepProgressMeter(OdExStepHostAppServices2* e, OdDbHostAppProgressMeter* pProgressMeter)
@@ -168,7 +168,7 @@ internal partial class Module1
 
 	internal unsafe static void ForwardPlotValidator(sx* e)
 	{
-		Module1.fhq((OdPlotSettingsValidatorPEImpl2*)e);
+		Module1.DestroyPlotValidatorPE((OdPlotSettingsValidatorPEImpl2*)e);
 	}
 
 	internal unsafe static void ResetSyA(sy* e)
@@ -223,7 +223,7 @@ internal partial class Module1
 
 	internal unsafe static void DisposeContainerProxy(std.cs* e)
 	{
-		Module1.fpa(e);
+		Module1.DetachIterators(e);
 		std._Container_proxy* proxy = (std._Container_proxy*)(*(long*)e);
 		*(long*)e = 0L;
 		Module1.delete((void*)proxy, 16UL);
@@ -433,10 +433,10 @@ internal partial class Module1
 
 	internal unsafe static ri* AssignRi(ri* e, ri* otherArray)
 	{
-		OdRxObjectPtr* array = Module1.koi(e);
-		OdRxObjectPtr* start = Module1.fqh(otherArray);
-		OdRxObjectPtr* end = Module1.fqi(otherArray);
-		Module1.fqp(e, array, end, start);
+		OdRxObjectPtr* array = Module1.GetRiBegin(e);
+		OdRxObjectPtr* start = Module1.GetRiConstBegin(otherArray);
+		OdRxObjectPtr* end = Module1.GetRiConstEnd(otherArray);
+		Module1.AssignRiElements(e, array, end, start);
 		return e;
 	}
 
@@ -464,7 +464,7 @@ internal partial class Module1
 		ulong num = (ulong)(*(long*)e);
 		if (num != 0UL)
 		{
-			Module1.frp(num);
+			Module1.ReleaseBstrData(num);
 			*(long*)e = 0L;
 		}
 	}
@@ -536,32 +536,32 @@ internal partial class Module1
 
 	internal unsafe static OdRxClass* GetOle2FrameClass()
 	{
-		return Module1.ckb;
+		return Module1.Ole2FrameDesc;
 	}
 
 	internal unsafe static OdRxClass* GetOle2FrameClassAlt(VdDbOle2Frame* e)
 	{
-		return Module1.ckb;
+		return Module1.Ole2FrameDesc;
 	}
 
 	internal unsafe static OdRxObject* GetOle2FrameProtocol(VdDbOle2Frame* e, OdRxClass* protocolClass)
 	{
-		return Module1.fva(e, protocolClass);
+		return Module1.QueryOle2FrameProtocol(e, protocolClass);
 	}
 
 	internal unsafe static void CloseOle2Frame(OdDbOle2Frame* e)
 	{
-		Module1.icl((OdDbObject*)e);
+		Module1.DestroyDbObject((OdDbObject*)e);
 	}
 
 	internal unsafe static OdResult DwgInOle2Frame(VdDbOle2Frame* e, OdDbDwgFiler* pFiler)
 	{
-		return Module1.ikd((OdDbOle2Frame*)e, pFiler);
+		return Module1.DwgInOdDbOle2Frame((OdDbOle2Frame*)e, pFiler);
 	}
 
 	internal unsafe static OdResult DxfInOle2Frame(VdDbOle2Frame* e, OdDbDxfFiler* pFiler)
 	{
-		return Module1.ikf((OdDbOle2Frame*)e, pFiler);
+		return Module1.DxfInOdDbOle2Frame((OdDbOle2Frame*)e, pFiler);
 	}
 
 	internal unsafe static void ReleaseUo(uo* e)
@@ -576,7 +576,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseGePlane(OdGePlane* e)
 	{
-		Module1.ihj((OdGeEntity3d*)e);
+		Module1.DestroyGeEntity3d((OdGeEntity3d*)e);
 	}
 
 	internal unsafe static void ForwardVaBuffer(std.ut* e)
@@ -837,9 +837,9 @@ internal partial class Module1
 			{
 				color += 4294967295U;
 			}
-			if (color > 255U && Module1.ipo(pDb, color))
+			if (color > 255U && Module1.HasDgnTrueColor(pDb, color))
 			{
-				vdColor.TrueColor = Module1.ipn(pDb, color);
+				vdColor.TrueColor = Module1.GetDgnTrueColor(pDb, color);
 			}
 			else
 			{
@@ -890,7 +890,7 @@ internal partial class Module1
 
 	internal unsafe static gt** MoveGtRangeAlt(gt** _First, gt** _Last, gt** _Dest)
 	{
-		return Module1.gim(_First, _Last, _Dest);
+		return Module1.MoveGtPointers(_First, _Last, _Dest);
 	}
 
 	internal unsafe static gt** AllocGtPtrArray(std.jf* e, ulong _Count)
@@ -913,12 +913,12 @@ internal partial class Module1
 
 	internal unsafe static string ToManage(OdString* str)
 	{
-		return new string((char*)Module1.dng(str));
+		return new string((char*)Module1.GetStringChars(str));
 	}
 
 	internal unsafe static void ForwardWgBuffer(wg* e)
 	{
-		Module1.gip(e);
+		Module1.DestroyWgBuffer(e);
 	}
 
 	internal unsafe static OdResult ValidateDeviceMedia(OdPlotSettingsValidatorPEImpl2* e, OdString* deviceName, OdString* defaultMedia)
@@ -933,12 +933,12 @@ internal partial class Module1
 
 	internal unsafe static OdRxClass* GetPlotValidatorClass(OdPlotSettingsValidatorImpl2* e)
 	{
-		return Module1.cnv;
+		return Module1.PlotValidatorDesc;
 	}
 
 	internal unsafe static OdRxObject* GetPlotValidatorProtocol(OdPlotSettingsValidatorImpl2* e, OdRxClass* protocolClass)
 	{
-		return Module1.gkg(e, protocolClass);
+		return Module1.QueryPlotValidatorProtocol(e, protocolClass);
 	}
 
 	internal unsafe static void ReleasePlotValidator(OdDbPlotSettingsValidator* e)
@@ -948,16 +948,16 @@ internal partial class Module1
 
 	internal unsafe static it* AssignIt(it* e, it* otherArray)
 	{
-		OdString* array = Module1.kon(e);
-		OdString* start = Module1.gkr(otherArray);
-		OdString* end = Module1.gks(otherArray);
-		Module1.gkw(e, array, end, start);
+		OdString* array = Module1.GetItBegin(e);
+		OdString* start = Module1.GetItConstBegin(otherArray);
+		OdString* end = Module1.GetItConstEnd(otherArray);
+		Module1.AssignItElements(e, array, end, start);
 		return e;
 	}
 
 	internal unsafe static void ForwardDgSubEntityTraits(Dgn_OdGiSubEntityTraitsDumper* e)
 	{
-		Module1.dzg((OdGiSubEntityTraitsDumper*)e);
+		Module1.DestroySubEntityTraitsDumper((OdGiSubEntityTraitsDumper*)e);
 	}
 
 	internal unsafe static void delete(void *A_0, void *A_1, g.__clr_placement_new_t A_2)
@@ -990,17 +990,17 @@ internal partial class Module1
 
 	internal unsafe static OdRxClass* GetRxObjectClass()
 	{
-		return Module1.cxc;
+		return Module1.RxObjectDumperDesc;
 	}
 
 	internal unsafe static OdRxClass* GetRxObjectClassAlt(OdRxObject_Dumper* e)
 	{
-		return Module1.cxc;
+		return Module1.RxObjectDumperDesc;
 	}
 
 	internal unsafe static OdRxObject* GetRxObjectProtocol(OdRxObject_Dumper* e, OdRxClass* protocolClass)
 	{
-		return Module1.gur(e, protocolClass);
+		return Module1.QueryRxObjectDumperProtocol(e, protocolClass);
 	}
 
 	internal unsafe static void ReleaseRxObjectDumper(OdRxObject_Dumper* e)
