@@ -92,7 +92,7 @@ internal partial class Module1
 	internal unsafe static void SetColorRgb(uint* pRGBM, byte red, byte green, byte blue)
 	{
 		Module1.SetColorMethod(pRGBM, OdCmEntityColor.ColorMethod.kByColor);
-		*(int*)pRGBM = (((int)red << 8 | (int)green) << 8 | (*(int*)pRGBM & -16776961)) & -256 | (int)blue;
+		*(int*)pRGBM = ((red << 8 | green) << 8 | (*(int*)pRGBM & -16776961)) & -256 | blue;
 	}
 
 	internal unsafe static void ReleaseRxSystemServices(RxSystemServicesImpl* e)
@@ -226,7 +226,7 @@ internal partial class Module1
 		Module1.DetachIterators(e);
 		std._Container_proxy* proxy = (std._Container_proxy*)(*(long*)e);
 		*(long*)e = 0L;
-		Module1.delete((void*)proxy, 16UL);
+		Module1.delete(proxy, 16UL);
 	}
 
 	[DebuggerStepThrough]
@@ -647,7 +647,7 @@ internal partial class Module1
 
 	internal unsafe static std.ve* InitStdVeNode(std.ve* e, std.uz* _Pnode, std.va* _Plist)
 	{
-		*(long*)e = (long)((ulong)_Pnode);
+		*(long*)e = (long)_Pnode;
 		return e;
 	}
 
@@ -668,12 +668,12 @@ internal partial class Module1
 
 	internal unsafe static ulong GetStdUtMaxSize(std.ut* e)
 	{
-		return 461168601842738790UL;
+		return Module1.MaxStdNodeCount;
 	}
 
 	internal unsafe static std.uz* AllocStdUzArray(std.vb* e, ulong _Count)
 	{
-		if (_Count > 461168601842738790UL)
+		if (_Count > Module1.MaxStdNodeCount)
 		{
 			Module1.ThrowLengthError();
 		}
@@ -710,7 +710,7 @@ internal partial class Module1
 		}
 		else if (colorMethod == OdCmEntityColor.ColorMethod.kByACI)
 		{
-			vdColor.ColorIndex = (short)((byte)num);
+			vdColor.ColorIndex = (byte)num;
 		}
 	}
 
@@ -843,7 +843,7 @@ internal partial class Module1
 			}
 			else
 			{
-				vdColor.ColorIndex = (short)((byte)color);
+				vdColor.ColorIndex = (byte)color;
 			}
 		}
 		return vdColor;
