@@ -1,4 +1,4 @@
-// Does the converter's part for a few of Module1's jobs, on input it makes, and prints the results.
+// Does the converter's part for a few of Module1's conversions, on input it makes, and prints the results.
 using System;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdObjects;
